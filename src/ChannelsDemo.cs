@@ -30,11 +30,9 @@ splashForm.Show();
 // control.
 splashForm.Size = splashForm.Controls[0].Size;
 Screen sc = Screen.FromControl( splashForm );
-// Centering uses only the working area's width and height, not its Left and Top, so on a screen
-// whose working area does not start at the origin the splash is centered relative to that screen's
-// origin.
-splashForm.Left = sc.WorkingArea.Width /2 -splashForm.Width /2;
-splashForm.Top = sc.WorkingArea.Height/2 -splashForm.Height/2;
+// Centering adds the working area's Left and Top, so the splash is centered on its own screen.
+splashForm.Left = sc.WorkingArea.Left +sc.WorkingArea.Width /2 -splashForm.Width /2;
+splashForm.Top = sc.WorkingArea.Top +sc.WorkingArea.Height/2 -splashForm.Height/2;
 // The application runs on the context rather than on a form, so the splash can close without
 // ending the program; the main form is attached later in AppIdle.
 Application.Run( context );
@@ -450,9 +448,7 @@ if( comboBox.SelectedItem != null )
   case "Fixed Point (F)": variable.Format = "F"; break;
   case "General (G)": variable.Format = "G"; break;
   case "Number (N)": variable.Format = "N"; break;
-  // The case label ends with a doubled closing parenthesis, so it only matches a list item spelled
-  // exactly the same way.
-  case "Percentage (P))": variable.Format = "P"; break;
+  case "Percentage (P)": variable.Format = "P"; break;
   case "Hexadecimal (X)": variable.Format = "X"; break;
   case "Zero Padding (0.00)": variable.Format = "0.00"; break;
   case "Blank padding (#.##)": variable.Format = "#.##"; break;
@@ -473,12 +469,12 @@ try
  TextBox ctrl = (TextBox) sender;
  NumericChannel variable = (NumericChannel)
    channelsConfig.Children.GetObject( ctrl.Tag.ToString() );
- // Only FormatException is caught, so a number too large for an int raises OverflowException from
- // this handler.
+ // A number too large for an int is ignored like text that does not parse.
  variable.DecimalDigits = int.Parse( ctrl.Text );
  updateDisplay( variable, ctrl );
  }
 catch( FormatException ){}
+catch( OverflowException ){}
 }
 //----------------------------------------------------------------------------
 
