@@ -580,9 +580,10 @@ switch( expressionBox.Tag.ToString() )
 private void lstExpressionFunctions_SelectedIndexChanged( object sender,
                                                           EventArgs e )
 {
-// This assumes an item is selected; SelectedIndexChanged can also fire when the selection is
-// cleared, and then info is null.
+// SelectedIndexChanged also fires when the selection is cleared; then there is nothing to show.
 ExpressionFunction info = (ExpressionFunction) lstExpressionFunctions.SelectedItem;
+if( info == null )
+ return;
 lblFunctionDesc.Text = info.Description;
 lblFunctionArguments.Text = info.Name +" "+info.Arguments;
 }
@@ -711,6 +712,9 @@ if( displayToReset != null )
 private void cmdInsertFunction_Click( object sender, EventArgs e )
 {
 ExpressionFunction info = (ExpressionFunction) lstExpressionFunctions.SelectedItem;
+// With no function selected there is nothing to insert.
+if( info == null )
+ return;
 // Any tab other than the numeric and boolean ones is treated as the text expression tab.
 if( tabExpressionTypes.SelectedTab == tabNumericExpr )
  AddFunctionToExpr( info.Name +" "+info.Arguments, txtNumericExpr );

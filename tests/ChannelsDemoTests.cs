@@ -285,6 +285,9 @@ box.Text = "> 3";
 box.SelectionStart = 0;
 Call( "cmdInsertFunction_Click", null );
 Assert.Equal( "LEN ( text )> 3", box.Text );
+functions.SelectedIndex = -1;
+Call( "cmdInsertFunction_Click", null );
+Assert.Equal( "LEN ( text )> 3", box.Text );
 }
 //----------------------------------------------------------------------------
 
