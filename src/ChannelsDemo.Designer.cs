@@ -46,7 +46,7 @@ namespace KineticaRT.Logic.Channels.Demonstration
  private ComboBox cmbNumericLinkDestination, cmbBooleanLinkDestination, cmbTextLinkDestination;
  private Display displayNumericLinkOutput1, displayNumericLinkOutput2, displayBooleanLinkOutput1,
                  displayBooleanLinkOutput2, displayTextLinkOutput1, displayTextLinkOutput2;
- private Label lblNumericLinkDesc, lblNumericLinkUnits, lblBooleanLinkDesc, lbTextLinkDesc;
+ private Label lblNumericLinkDesc, lblNumericLinkUnits, lblBooleanLinkDesc, lblTextLinkDesc;
  /// <summary>The Date Time tab.</summary>
  private TextBox txtCustomDateTime;
 //============================================================================
@@ -213,7 +213,7 @@ lblNumericLinkUnits = (Label) Add( group, new Label(), numericLink.Units, null, 
 AddLinkGroup( page, booleanLink, 144, out cmbBooleanLinkDestination,
               out displayBooleanLinkOutput1, out displayBooleanLinkOutput2, out lblBooleanLinkDesc );
 AddLinkGroup( page, textLink, 280, out cmbTextLinkDestination,
-              out displayTextLinkOutput1, out displayTextLinkOutput2, out lbTextLinkDesc );
+              out displayTextLinkOutput1, out displayTextLinkOutput2, out lblTextLinkDesc );
 
 // Date Time tab.
 page = AddPage( "Date Time", "The Now channel gives the current date and time every second, in "
@@ -234,7 +234,7 @@ txtCustomDateTime.Enabled = false;
 txtCustomDateTime.TextChanged += new EventHandler( txtCustomDateTime_TextChanged );
 AddDisplay( page, "Now", "Now", null, 8, 210 ).Width = 250;
 
-Closing += new CancelEventHandler( MessageDemo_Closing );
+Closing += new CancelEventHandler( ChannelsDemo_Closing );
 Resize += new EventHandler( Demo_Resize );
 Size = new Size( 800, 680 );
 channelsConfig.Connect();

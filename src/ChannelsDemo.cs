@@ -69,7 +69,7 @@ Close();
 }
 //----------------------------------------------------------------------------
 
-private void MessageDemo_Closing( object sender, CancelEventArgs e )
+private void ChannelsDemo_Closing( object sender, CancelEventArgs e )
 {
 channelsConfig = null;
 }
@@ -140,7 +140,7 @@ private void cmdShowInfo_Click( object sender, EventArgs e )
 Button info = (Button) sender;
 // bDisplayInfo is shared by all tabs, so this toggles the information area everywhere, not only on
 // the tab whose button was clicked.
-HideShowInforArea( !bDisplayInfo, info );
+HideShowInfoArea( !bDisplayInfo, info );
 }
 //----------------------------------------------------------------------------
 
@@ -233,7 +233,7 @@ switch( control.Tag.ToString() )
  descriptionLabel = lblBooleanLinkDesc;
  break;
  case "TextLink":
- descriptionLabel = lbTextLinkDesc;
+ descriptionLabel = lblTextLinkDesc;
  break;
  }
 

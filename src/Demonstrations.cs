@@ -28,7 +28,7 @@ button.Text = label;
 
 /// <summary>Show or hide the information area, shrinking the window to its
 /// minimum size while it is hidden.</summary>
-protected void HideShowInforArea( bool show, Button button )
+protected void HideShowInfoArea( bool show, Button button )
 {
 bDisplayInfo = show;
 if( show )

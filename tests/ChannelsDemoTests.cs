@@ -304,7 +304,7 @@ else
 [Theory]
 [InlineData( "Numeric", "12", "12.00", "lblNumericLinkDesc" )]
 [InlineData( "Boolean", "", "True", "lblBooleanLinkDesc" )]
-[InlineData( "Text", "abc", "abc", "lbTextLinkDesc" )]
+[InlineData( "Text", "abc", "abc", "lblTextLinkDesc" )]
 public void LinkCopiesTheChosenInputToTheChosenOutput( string kind, string entry, string shown,
                                                        string description )
 {
