@@ -192,9 +192,6 @@ selectExprFunctionGroup( functions, lstExpressionFunctiongroups,
 /// labels.</param>
 private void updateDisplay( Channel channel, Control control )
 {
-BooleanChannel booleanDisplay = new BooleanChannel();
-NumericChannel numericDisplay = null;
-TextChannel textDisplay = null;
 Label descriptionLabel = null;
 Label unitsLabel = null;
 
@@ -244,20 +241,17 @@ if( descriptionLabel != null )
  // these branches and the label keeps its old text.
  if( channel.GetType().BaseType.Name == "NumericChannel" )
   {
-  numericDisplay = (NumericChannel)channel;
-  descriptionLabel.Text = numericDisplay.Description;
+  descriptionLabel.Text = channel.Description;
   }
  else
   if( channel.GetType().BaseType.Name == "TextChannel" )
    {
-   textDisplay = (TextChannel) channel;
-   descriptionLabel.Text = textDisplay.Description;
+   descriptionLabel.Text = channel.Description;
    }
   else
    if( channel.GetType().BaseType.Name == "BooleanChannel" )
     {
-    booleanDisplay = (BooleanChannel) channel;
-    descriptionLabel.Text = booleanDisplay.Description;
+    descriptionLabel.Text = channel.Description;
     }
  }
 
@@ -266,8 +260,7 @@ if( unitsLabel != null )
  if( channel.GetType().BaseType.Name == "NumericChannel" ||
      channel.GetType().BaseType.Name == "NumericVariable" )
   {
-  numericDisplay = (NumericChannel)channel;
-  unitsLabel.Text = numericDisplay.Units;
+  unitsLabel.Text = ( (NumericChannel) channel ).Units;
   }
 }
 //----------------------------------------------------------------------------
@@ -694,14 +687,12 @@ switch( comboBox.Tag.ToString() )
 // displayToSet is always assigned together with it.
 if( displayToReset != null )
  {
- Channel channel = (Channel) channelsConfig.Children.GetObject(
-                             displayToReset.Tag.ToString() );
  // The display is detached before it is blanked, so a pending update from the old channel cannot
  // overwrite the empty text.
  displayToReset.SourceChannel = null;
  displayToReset.Value = new Text( "" );
- channel = (Channel) channelsConfig.Children.GetObject( displayToSet.Tag.ToString() );
- displayToSet.SourceChannel = channel;
+ displayToSet.SourceChannel = (Channel)
+   channelsConfig.Children.GetObject( displayToSet.Tag.ToString() );
  }
 }
 //----------------------------------------------------------------------------
